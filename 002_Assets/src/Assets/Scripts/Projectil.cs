@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class Projectil : MonoBehaviour
+{
+	public int currentDirection;
+	public float currentSpeed;
+	public float acceleration;
+	
+	public Projectil()
+	{
+		currentDirection = GameManager.DIRECTION_DOWN;
+	}
+
+	public virtual void Start () {
+	}
+		
+	public virtual void Update () {
+		float localYOffset;
+		Vector3 position;
+		if(currentDirection == GameManager.DIRECTION_UP)
+		{
+			localYOffset = transform.position.y + (currentSpeed * Time.deltaTime);
+			position = transform.position;
+			position.y = localYOffset;
+			transform.position = position;
+		}
+		else if(currentDirection == GameManager.DIRECTION_DOWN)
+		{
+			localYOffset = transform.position.y - (currentSpeed * Time.deltaTime);
+			position = transform.position;
+			position.y = localYOffset;
+			transform.position = position;
+		}
+		
+		currentSpeed += acceleration;
+	}
+	
+	public virtual void OnCollisionEnter ( Collision collision  ){ 
+	}
+}
