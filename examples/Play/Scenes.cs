@@ -1,0 +1,182 @@
+// The two scenes the scripts load, built from the game's own classes as the Unity editor wired them; the engine's part.
+// The camera showed x from -10 to 10 (Engine.view): submarines come in from just beyond it and the ship stops at 9.
+using System.Linq;
+using UnityEngine;
+
+public static class Scenes
+{
+	public static void Register()
+	{
+		Engine.scenes[GameManager.LOAD_MENU] = Menu;
+		Engine.scenes[GameManager.LOAD_LEVELS] = Levels;
+	}
+
+	public static T Add<T>(GameObject go) where T : Component { return (T)go.AddComponent(typeof(T)); }
+	static T Make<T>(string name) where T : Component { return Add<T>(new GameObject(name)); }
+	static Texture2D Image(string name) { return new Texture2D(32, 32) { name = name }; }
+
+	// Something that touches: tagged, with a renderer of its size and a collider.
+	public static GameObject Body(string name, string tag, float width, float height, float y)
+	{
+		GameObject go = new GameObject(name) { tag = tag };
+		Add<Renderer>(go).size = new Vector3(width, height, 1);
+		Add<Collider>(go);
+		go.transform.position = new Vector3(0, y, 0);
+		return go;
+	}
+
+	static void Managers()
+	{
+		Make<MusicManager>("music").auxAudioClips = new[] { new AudioClip("music"), new AudioClip("level_completed") };
+		Make<EffectManager>("effects").auxAudioClips = new[] { "ship_damage", "ship_death", "nuclear", "underwater", "water_surface",
+			"gen_mine", "gen_counters", "gen_nuclear_missile", "gen_charge", "power_up", "achievement" }.Select(n => new AudioClip(n)).ToArray();
+		Make<FontsManager>("fonts").auxFonts = new[] { new Font { name = "small" }, new Font { name = "med" }, new Font { name = "big" } };
+	}
+
+	static GUITextureControl Fade()
+	{
+		GameObject go = new GameObject("fade");
+		Add<GUITexture>(go).color = new Color(0, 0, 0, 1);
+		return Add<GUITextureControl>(go);
+	}
+
+	static GUITextControl Text(string name)
+	{
+		GameObject go = new GameObject(name);
+		Add<GUIText>(go);
+		return Add<GUITextControl>(go);
+	}
+
+	public static void Menu()
+	{
+		Managers();
+		MainMenu menu = Make<MainMenu>("mainMenu");
+		menu.fade = Fade();
+		menu.loading = Text("loading");
+		menu.levelInfo = Text("levelInfo");
+		menu.style = new GUIStyle();
+		menu.skin = new GUISkin();
+		menu.buttonOpenFeint = Make<ButtonCustomized>("openFeint");
+		menu.fullGameBanner = Make<ButtonCustomized>("fullGameBanner");
+	}
+
+	static GameObject Asset(GameObject go) { Engine.Asset(go); return go; }
+
+	static GameObject Effect(string name, float timeLife)
+	{
+		GameObject go = new GameObject(name);
+		Add<Renderer>(go).size = new Vector3(1, 1, 1);
+		Add<ScheduleDestroyObject>(go).timeLife = timeLife;
+		return Asset(go);
+	}
+
+	static GameObject Weapon(string tag, GameObject explosion, GameObject explosionBig, GameObject splash)
+	{
+		GameObject go = Body(tag, tag, 0.4f, 0.6f, 0);
+		Projectil projectil = Add<Projectil>(go);
+		projectil.currentDirection = GameManager.DIRECTION_UP;
+		projectil.currentSpeed = 1.5f;
+		ImpactManagerForComplex impact = Add<ImpactManagerForComplex>(go);
+		impact.isEnemyWeapon = true;
+		impact.isNuclearMissile = (tag == "missile_nuclear");
+		impact.effectExplosion = explosion;
+		impact.effectExplosionBig = explosionBig;
+		impact.effectExplosionWater = splash;
+		Add<DestroyOutOfCamera>(go).timeLife = 10;
+		return Asset(go);
+	}
+
+	public static void Levels()
+	{
+		Managers();
+		GameObject smoke = Effect("smoke", 3), explosion = Effect("explosion", 1), damage = Effect("damage", 1), death = Effect("death", 2), splash = Effect("splash", 1);
+		GameObject nuclear = Body("nuclearExplosion", "exp_mine_nuclear", 3, 3, 0);
+		Add<MineNuclearExplosion>(nuclear);
+		Add<ShockWave>(nuclear);
+		Asset(nuclear);
+		GameObject mine = Weapon("mine", explosion, nuclear, splash), mineNuclear = Weapon("mine_nuclear", explosion, nuclear, splash);
+		GameObject missile = Weapon("missile_nuclear", explosion, nuclear, splash);
+		GameObject scoreUp = new GameObject("scoreUp");
+		Add<Renderer>(scoreUp);
+		Add<ScoreUp>(scoreUp);
+		Asset(scoreUp);
+		GameObject pow = Body("pow", "pow", 0.6f, 0.6f, 0);
+		PowManager powManager = Add<PowManager>(pow);
+		powManager.powSpeed = Image("powSpeed");
+		powManager.powCounter = Image("powCounter");
+		powManager.powLife = Image("powLife");
+		powManager.powCharge = Image("powCharge");
+		powManager.powNuclear = Image("powNuclear");
+		Add<VerticalSlide>(pow);
+		Asset(pow);
+
+		GameObject[] subs = new GameObject[14];
+		GameObject[] weapons = { mine, mineNuclear, missile, mine };
+		for (int i = 0; i < subs.Length; i++)
+		{
+			GameObject go = Body(i < 3 ? "submarine_" + i : i == 3 ? "submarine_bonus" : "boss_" + (i - 3), "submarine", i < 4 ? 2.5f + i / 2f : 5, 1, 0);
+			Submarine sub = Add<Submarine>(go);
+			sub.currentSpeed = 1.5f;
+			sub.sinkSpeed = 0.6f;
+			sub.endured = i < 3 ? i + 1 : i == 3 ? 1 : i + 2;
+			sub.isBonus = (i == 3);
+			sub.isBoss = (i > 3);
+			sub.powObject = pow;
+			sub.effectSmoke = smoke;
+			sub.effectExplosion = explosion;
+			sub.scoreUp = (TextMesh)Add<TextMesh>(scoreUp);
+			GameObject launcher = new GameObject("launcher");
+			launcher.transform.parent = go.transform;
+			Launcher launch = Add<Launcher>(launcher);
+			launch.@object = i < 4 ? weapons[i] : missile;
+			launch.init = 1;
+			launch.rate = 2;
+			subs[i] = Asset(go);
+		}
+
+		Simulator simulator = Make<Simulator>("simulator");
+		simulator.fade = Fade();
+		simulator.loading = Text("loading");
+		simulator.levelInfo = Text("levelInfo");
+		simulator.submarine_0 = subs[0];
+		simulator.submarine_1 = subs[1];
+		simulator.submarine_2 = subs[2];
+		simulator.submarine_bonus = subs[3];
+		simulator.boss_1 = subs[4];
+		simulator.boss_2 = subs[5];
+		simulator.boss_3 = subs[6];
+		simulator.boss_4 = subs[7];
+		simulator.boss_5 = subs[8];
+		simulator.boss_6 = subs[9];
+		simulator.boss_7 = subs[10];
+		simulator.boss_8 = subs[11];
+		simulator.boss_9 = subs[12];
+		simulator.boss_10 = subs[13];
+
+		GameObject shipObject = Body("ship", "ship", 2.5f, 1, 3.4f);
+		shipObject.transform.rotation = Quaternion.Euler(0, 180, 0);
+		Ship ship = Add<Ship>(shipObject);
+		ship.effectDamage = damage;
+		ship.effectDeath = death;
+		ship.effectSmoke = smoke;
+		ship.simulator = simulator;
+
+		GraphicsInterface hud = Make<GraphicsInterface>("graphicsInterface");
+		hud.GUIHeartTexture = Image("heart");
+		hud.GUICounterTexture = Image("counter");
+		hud.GUINuclearTexture = Image("nuclear");
+		hud.interfaceBossInfo = new GUISkin();
+		hud.interfaceWindowPopup = new GUISkin();
+		hud.simulator = simulator;
+		hud.ship = ship;
+		hud.buttonBack = Make<ButtonCustomized>("buttonBack");
+		hud.blackAlpha = Image("blackAlpha");
+		hud.firebarBottom = Image("firebarBottom");
+		hud.firebarScale = Image("firebarScale");
+		hud.style = new GUIStyle();
+		Make<GIUButtonsGroup>("buttonsGroup").simulator = simulator;
+
+		Body("surface", "surface", 40, 0.2f, 3.2f);
+		Body("seabed", "seabed", 40, 0.4f, -5.5f);
+	}
+}
