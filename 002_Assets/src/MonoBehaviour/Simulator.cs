@@ -326,7 +326,7 @@ public void CheckFinalLevel() {
 public void ShipDeath() {
 	SHIP_ALIVE = false;
 	GraphicsInterface.showGameOver = true;
-	if(GameManager.currentScore > GameManager.rankedScore) Invoke("Retry",4);
+	if(GameManager.currentScore > GameManager.rankedScore) Invoke("Post",4);
 	else Invoke("Retry",4);
 }
 
@@ -365,7 +365,7 @@ public void CheckAchievement() {
 			doingNewAchievement = true;
 			Achievement.UNL_CAPTAIN = true;
 		} else if(!Achievement.UNL_V_ALMIRANT && GameManager.currentLevel == 200) {
-			OpenFeintController.UnlockAchievement(Achievement.ID_LIEUTENANT);
+			OpenFeintController.UnlockAchievement(Achievement.ID_V_ALMIRANT);
 			PlayerPrefs.SetInt("UNL_V_ALMIRANT",1);
 			doingNewAchievement = true;
 			Achievement.UNL_V_ALMIRANT = true;
@@ -388,7 +388,7 @@ public void CheckAchievement() {
 			Achievement.UNL_MR_ACCURACY_1 = true;
 		} else if(!Achievement.UNL_MR_ACCURACY_2 && SCORE_BONUS >= 20) {
 			OpenFeintController.UnlockAchievement(Achievement.ID_MR_ACCURACY_2);
-			PlayerPrefs.SetInt("MR_ACCURACY_2",1);
+			PlayerPrefs.SetInt("UNL_MR_ACCURACY_2",1);
 			doingNewAchievement = true;
 			Achievement.UNL_MR_ACCURACY_2 = true;
 		} else if(!Achievement.UNL_SHIELD && NUCLEAR_DESTROYED >= 3) {
