@@ -73,7 +73,13 @@ public static class World
 	public static bool Shows(string text) { return GUI.drawn.Any(d => d.Contains(text)); }
 	public static T Find<T>() where T : Component { return Engine.objects.Select(go => go.GetComponent(typeof(T))).OfType<T>().FirstOrDefault(); }
 	public static GameObject Named(string name) { return Engine.objects.FirstOrDefault(go => go.name == name); }
-	public static string Effect() { return EffectManager.audioSource.oneShots.Last().name; }
+	// Whether the effect sound played since the last look.
+	public static bool Played(string clip)
+	{
+		bool played = EffectManager.audioSource.oneShots.Any(c => c.name == clip);
+		EffectManager.audioSource.oneShots.Clear();
+		return played;
+	}
 
 	public static GameObject Spawn(GameObject prefab, float x, float y)
 	{

@@ -99,6 +99,7 @@ public static class Scenes
 		GameObject scoreUp = new GameObject("scoreUp");
 		Add<Renderer>(scoreUp);
 		Add<ScoreUp>(scoreUp);
+		TextMesh scoreText = Add<TextMesh>(scoreUp);
 		Asset(scoreUp);
 		GameObject pow = Body("pow", "pow", 0.6f, 0.6f, 0);
 		PowManager powManager = Add<PowManager>(pow);
@@ -124,7 +125,7 @@ public static class Scenes
 			sub.powObject = pow;
 			sub.effectSmoke = smoke;
 			sub.effectExplosion = explosion;
-			sub.scoreUp = (TextMesh)Add<TextMesh>(scoreUp);
+			sub.scoreUp = scoreText;
 			GameObject launcher = new GameObject("launcher");
 			launcher.transform.parent = go.transform;
 			Launcher launch = Add<Launcher>(launcher);
