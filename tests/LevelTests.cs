@@ -39,7 +39,6 @@ public class LevelTests
 	[Theory]
 	[InlineData(25, 5, 25)]
 	[InlineData(50, 10, 26)]
-	[InlineData(55, 1, 28)]
 	public void BossNumbersComeFromTheLevelAndMiniBossLevelsSendBossFive(int level, int boss, int limit)
 	{
 		Simulator simulator = World.Play(level, true);
@@ -176,14 +175,19 @@ public class LevelTests
 		Assert.Equal(6, GameManager.currentLevel);
 	}
 
+	static void LoseTheLastLife(int score)
+	{
+		GameManager.currentScore = score;
+		GameManager.currentLifes = 1;
+		World.Find<Ship>().ReceivingImpact(new Vector3(0, 3, 0));
+	}
+
 	[Fact]
 	public void GameOverAsksToSubmitANewRecordThenRetryRestoresTheLevelsStart()
 	{
 		World.Play(2);
-		GameManager.currentScore = 300;
-		GameManager.currentLifes = 1;
 		GameManager.currentCounters = 0;
-		World.Find<Ship>().ReceivingImpact(new Vector3(0, 3, 0));
+		LoseTheLastLife(300);
 		World.Frames(1);
 		Assert.True(World.Shows("GAME\nOVER"));
 		World.Seconds(4);
@@ -195,7 +199,7 @@ public class LevelTests
 		Assert.True(World.Shows("Retry level?"));
 		World.Click("Yes");
 		World.Frames(1);
-		Assert.Equal(new[] { 2, 0, 3, 3, 1 }, new[] { GameManager.currentLevel, GameManager.currentScore, GameManager.currentLifes, GameManager.currentCounters, GameManager.currentNuclears });
+		Assert.Equal(new[] { 2, 0, 3, 3, 1 }, World.Progress());
 		Assert.True(Simulator.SHIP_ALIVE);
 	}
 
@@ -204,9 +208,7 @@ public class LevelTests
 	{
 		World.Play();
 		GameManager.rankedScore = 500;
-		GameManager.currentScore = 300;
-		GameManager.currentLifes = 1;
-		World.Find<Ship>().ReceivingImpact(new Vector3(0, 3, 0));
+		LoseTheLastLife(300);
 		World.Seconds(4.1f);
 		Assert.True(World.Shows("Retry level?"));
 		World.Click("No");

@@ -30,7 +30,7 @@ public class MenuTests
 		GameManager.currentLevel = 7;
 		World.Seconds(3);
 		World.Click("Start");
-		Assert.Equal(new[] { 1, 0, 3, 3, 1 }, new[] { GameManager.currentLevel, GameManager.currentScore, GameManager.currentLifes, GameManager.currentCounters, GameManager.currentNuclears });
+		Assert.Equal(new[] { 1, 0, 3, 3, 1 }, World.Progress());
 		World.Frames(1);
 		MainMenu menu = World.Find<MainMenu>();
 		Assert.True(menu.loading.guiText.enabled && menu.levelInfo.guiText.enabled);
@@ -58,7 +58,7 @@ public class MenuTests
 		Engine.Load(GameManager.LOAD_MENU);
 		World.Seconds(3);
 		World.Click("Continue");
-		Assert.Equal(new[] { 6, 1200, 2, 4, 3 }, new[] { GameManager.currentLevel, GameManager.currentScore, GameManager.currentLifes, GameManager.currentCounters, GameManager.currentNuclears });
+		Assert.Equal(new[] { 6, 1200, 2, 4, 3 }, World.Progress());
 		World.Seconds(1);
 		Assert.Equal(GameManager.LOAD_LEVELS, Application.loadedLevelName);
 	}

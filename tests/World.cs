@@ -70,6 +70,9 @@ public static class World
 		Click(r[0] + r[2] / 2, r[1] + r[3] / 2);
 	}
 
+	// Level, score, lives, counters and nuclears.
+	public static int[] Progress() { return new[] { GameManager.currentLevel, GameManager.currentScore, GameManager.currentLifes, GameManager.currentCounters, GameManager.currentNuclears }; }
+
 	public static bool Shows(string text) { return GUI.drawn.Any(d => d.Contains(text)); }
 	public static T Find<T>() where T : Component { return Engine.objects.Select(go => go.GetComponent(typeof(T))).OfType<T>().FirstOrDefault(); }
 	public static GameObject Named(string name) { return Engine.objects.FirstOrDefault(go => go.name == name); }

@@ -88,6 +88,7 @@ public static class Scenes
 
 	public static void Levels()
 	{
+		Engine.view = new Rect(-10, -7, 20, 14);
 		Managers();
 		GameObject smoke = Effect("smoke", 3), explosion = Effect("explosion", 1), damage = Effect("damage", 1), death = Effect("death", 2), splash = Effect("splash", 1);
 		GameObject nuclear = Body("nuclearExplosion", "exp_mine_nuclear", 3, 3, 0);

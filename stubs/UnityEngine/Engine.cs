@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		public static List<GameObject> objects = new List<GameObject>();
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		public static Rect view = new Rect(-10, -7, 20, 14);
+		public static Rect view;
 		internal static List<Object> doomed = new List<Object>();
 		internal static string pendingLevel;
 		static float time;
