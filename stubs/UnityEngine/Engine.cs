@@ -39,7 +39,6 @@ namespace UnityEngine
 		public static void Load(string scene)
 		{
 			foreach (GameObject go in objects.ToList()) Kill(go);
-			objects.Clear();
 			invocations.Clear();
 			touching.Clear();
 			visible.Clear();
