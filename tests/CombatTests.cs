@@ -11,25 +11,16 @@ public class CombatTests
 		return sub;
 	}
 
-	static GameObject Asset(string name)
+	// What the scene's fire button drops, and what a submarine prefab's launcher fires.
+	static GameObject Dropped(string button) { return ((WeaponButton)World.Named(button).GetComponent("WeaponButton")).@object; }
+
+	static GameObject Fired(GameObject submarine)
 	{
-		GameObject go = new GameObject(name);
-		Engine.Asset(go);
-		return go;
+		Object.Destroy(World.Spawn(submarine, 30, 0));
+		return Engine.objects.Select(go => go.GetComponent("Launcher")).OfType<Launcher>().Last().@object;
 	}
 
-	// What the player drops: it falls, and explodes on what it hits.
-	static GameObject Weapon(string tag, float x, float y, bool isEnemyWeapon = false)
-	{
-		GameObject go = Scenes.Body(tag, tag, 0.4f, 0.4f, y);
-		go.transform.position = new Vector3(x, y, 0);
-		Scenes.Add<Projectil>(go).currentSpeed = isEnemyWeapon ? 0 : 2;
-		ImpactManagerForComplex impact = Scenes.Add<ImpactManagerForComplex>(go);
-		impact.isEnemyWeapon = isEnemyWeapon;
-		impact.effectExplosion = Asset("explosion");
-		impact.effectExplosionBig = Asset("explosionBig");
-		return go;
-	}
+	static int Count(string name) { return Engine.objects.Count(go => go.name == name); }
 
 	[Fact]
 	public void ASunkBonusSubmarineDropsAPowThatRisesBobsAndGivesTheShipALife()
@@ -149,19 +140,61 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void TheChargeButtonDropsAChargeFromTheShipThatSinksTheSubmarineBelow()
+	{
+		Simulator simulator = World.Play();
+		Submarine sub = Sub(simulator.submarine_0, -4, -1.4f);
+		World.Frames(15);
+		World.Click(240, 292);
+		Assert.True(World.Played("gen_charge"));
+		World.Seconds(3);
+		Assert.False(sub.IsAlive());
+		Assert.Equal(1, Simulator.SUBMARINES_DEFEATED);
+	}
+
+	[Fact]
+	public void ChargesComeOneASecondOrAtEachPressOnTheChargePowCountersAndNuclearMinesSpendOneEach()
+	{
+		Simulator simulator = World.Play();
+		World.Frames(15);
+		World.Click(240, 292);
+		World.Click(240, 292);
+		Assert.Equal(1, Count("charge"));
+		World.Seconds(1);
+		World.Click(240, 292);
+		Assert.Equal(2, Count("charge"));
+		GameObject pow = World.Spawn(((Submarine)simulator.submarine_bonus.GetComponent("Submarine")).powObject, 5, 0);
+		World.Frames(1);
+		((PowManager)pow.GetComponent("PowManager")).powType = PowManager.TYPE_CHARGE;
+		World.Find<Ship>().OnTriggerEnter((Collider)pow.GetComponent(typeof(Collider)));
+		World.Click(240, 292);
+		World.Click(240, 292);
+		Assert.Equal(4, Count("charge"));
+		World.Click(144, 292);
+		Assert.Equal(2, GameManager.currentCounters);
+		Assert.Equal(1, Count("counter"));
+		Assert.True(World.Played("gen_counters"));
+		World.Seconds(1);
+		World.Click(336, 292);
+		World.Click(336, 292);
+		Assert.Equal(0, GameManager.currentNuclears);
+		Assert.Equal(1, Count("nuclearMine"));
+		Assert.True(World.Played("gen_mine"));
+	}
+
+	[Fact]
 	public void CountersAndNuclearExplosionsDestroyEnemyWeaponsButCountersPassNuclearMissiles()
 	{
-		World.Play();
-		GameObject mine = Weapon("mine", -6, -2, true), missile = Weapon("missile_nuclear", 6, -2, true);
-		((ImpactManagerForComplex)missile.GetComponent("ImpactManagerForComplex")).isNuclearMissile = true;
-		GameObject counter = Scenes.Body("counter", "counter", 0.5f, 0.5f, -2);
-		counter.transform.position = new Vector3(-6, -2, 0);
-		World.Spawn(counter, 6, -2);
+		Simulator simulator = World.Play();
+		GameObject mine = World.Spawn(Fired(simulator.submarine_0), -6, -2), missile = World.Spawn(Fired(simulator.boss_1), 6, -2);
+		GameObject counter = World.Spawn(Dropped("buttonCounter"), -6, -2);
+		World.Spawn(Dropped("buttonCounter"), 6, -2);
 		World.Frames(2);
 		Assert.False(mine || counter);
 		Assert.True(missile);
 		Assert.Equal(1, Simulator.COUNTER_EFFECTIVE);
-		Scenes.Body("exp_missile_nuclear", "exp_missile_nuclear", 3, 3, -2).transform.position = new Vector3(6, -2, 0);
+		GameObject nuclearMine = Dropped("buttonNuclear");
+		World.Spawn(((ImpactManagerForComplex)nuclearMine.GetComponent("ImpactManagerForComplex")).effectExplosion, 6, -2);
 		World.Frames(2);
 		Assert.False(missile);
 	}
@@ -171,17 +204,14 @@ public class CombatTests
 	{
 		Simulator simulator = World.Play();
 		Submarine sub = Sub(simulator.boss_10, -5, 0);
-		Weapon("charge", -5, 1.5f);
+		World.Spawn(Dropped("buttonCharge"), -5, 1.5f);
 		World.Seconds(1);
 		Assert.Equal(1, Simulator.SCORE_BONUS);
 		Assert.Equal(34, Simulator.desireScore);
-		Weapon("mine_nuclear", sub.transform.position.x, 1.5f);
+		World.Spawn(Dropped("buttonNuclear"), sub.transform.position.x, 1.5f);
 		World.Seconds(1);
 		Assert.Equal(2, Simulator.SCORE_BONUS);
 		Assert.True(World.Played("nuclear"));
-		Assert.Equal(11f / 15, GraphicsInterface.bossHealth, 3);
-		Scenes.Add<MineNuclearExplosion>(Scenes.Body("exp_mine_nuclear", "exp_mine_nuclear", 3, 3, 0)).transform.position = sub.transform.position;
-		World.Frames(1);
 		Assert.Equal(8f / 15, GraphicsInterface.bossHealth, 3);
 	}
 
@@ -190,7 +220,7 @@ public class CombatTests
 	{
 		World.Play();
 		Simulator.SCORE_BONUS = 4;
-		GameObject charge = Weapon("charge", 8, -4.5f);
+		GameObject charge = World.Spawn(Dropped("buttonCharge"), 8, -4.5f);
 		World.Seconds(1);
 		Assert.Equal(0, Simulator.SCORE_BONUS);
 		Assert.False(Simulator.IS_PERFECT || charge);
@@ -200,13 +230,13 @@ public class CombatTests
 	[Fact]
 	public void AChargeDestroysEnemyNuclearMinesAndMissiles()
 	{
-		World.Play();
-		GameObject mine = Weapon("mine_nuclear", -6, -2, true), missile = Weapon("missile_nuclear", 6, -2, true);
-		Weapon("charge", -6, -1.5f);
-		Weapon("charge", 6, -1.5f);
+		Simulator simulator = World.Play();
+		GameObject mine = World.Spawn(Fired(simulator.submarine_1), -6, -2), missile = World.Spawn(Fired(simulator.boss_1), 6, -2);
+		World.Spawn(Dropped("buttonCharge"), -6, -1.5f);
+		World.Spawn(Dropped("buttonCharge"), 6, -1.5f);
 		World.Frames(3);
 		Assert.False(mine || missile);
-		Assert.NotNull(World.Named("explosionBig"));
+		Assert.NotNull(World.Named("nuclearExplosion"));
 		Assert.Equal(1, Simulator.NUCLEAR_DESTROYED);
 		Assert.Equal(2, Simulator.SCORE_BONUS);
 		Assert.True(GraphicsInterface.showBonus);

@@ -6,8 +6,9 @@ using UnityEngine;
 
 public static class Program
 {
-	public static void Main()
+	public static void Main(string[] args)
 	{
+		if (args.Length > 0) UnityEngine.Random.seed = int.Parse(args[0]);
 		PlayerPrefs.path = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
 		Scenes.Register();
 		Engine.Load(GameManager.LOAD_MENU);
@@ -46,6 +47,14 @@ public static class Program
 		for (int i = 0; i < frames && !Application.quit; i++) Engine.Step();
 	}
 
+	// A GUITexture's inset, placed from its position in screen fractions (y up), in the GUI pixels `click` takes.
+	static string Inset(GameObject go, Rect inset)
+	{
+		if (inset.width == 0) return "";
+		Vector3 at = go.transform.position;
+		return " " + new Rect(at.x * Screen.width + inset.x, Screen.height - at.y * Screen.height - inset.y - inset.height, inset.width, inset.height);
+	}
+
 	static void Show()
 	{
 		foreach (string drawn in GUI.drawn) Console.WriteLine("  " + drawn.Replace('\n', ' '));
@@ -53,6 +62,9 @@ public static class Program
 		{
 			GUIText text = (GUIText)go.GetComponent(typeof(GUIText));
 			if (go.active && text != null && text.enabled) Console.WriteLine("  text: " + text.text);
+			GUITexture texture = (GUITexture)go.GetComponent(typeof(GUITexture));
+			if (go.active && texture != null && texture.enabled) Console.WriteLine("  texture: " + go.name + Inset(go, texture.pixelInset) + " alpha " + texture.color.a.ToString("0.##"));
+			if (Engine.visible.Contains(go)) Console.WriteLine("  seen: " + go.name + " " + go.transform.position.x.ToString("0.#") + ", " + go.transform.position.y.ToString("0.#"));
 		}
 		AudioSource music = MusicManager.audioSource;
 		Console.WriteLine("scene " + Application.loadedLevelName + " | state " + Simulator.state + " | level " + GameManager.currentLevel

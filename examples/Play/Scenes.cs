@@ -70,20 +70,42 @@ public static class Scenes
 		return Asset(go);
 	}
 
-	static GameObject Weapon(string tag, GameObject explosion, GameObject explosionBig, GameObject splash)
+	// The enemy's rise from a launcher, the player's fall from the ship; what explodes does so on what it hits,
+	// and the player's resets the bonus if it goes without a hit.
+	static GameObject Weapon(string name, string tag, bool isEnemyWeapon, GameObject explosion, GameObject explosionBig, GameObject splash)
 	{
-		GameObject go = Body(tag, tag, 0.4f, 0.6f, 0);
+		GameObject go = Body(name, tag, 0.4f, 0.6f, 0);
 		Projectil projectil = Add<Projectil>(go);
-		projectil.currentDirection = GameManager.DIRECTION_UP;
+		if (isEnemyWeapon) projectil.currentDirection = GameManager.DIRECTION_UP;
 		projectil.currentSpeed = 1.5f;
-		ImpactManagerForComplex impact = Add<ImpactManagerForComplex>(go);
-		impact.isEnemyWeapon = true;
-		impact.isNuclearMissile = (tag == "missile_nuclear");
-		impact.effectExplosion = explosion;
-		impact.effectExplosionBig = explosionBig;
-		impact.effectExplosionWater = splash;
-		Add<DestroyOutOfCamera>(go).timeLife = 10;
+		if (explosion != null)
+		{
+			ImpactManagerForComplex impact = Add<ImpactManagerForComplex>(go);
+			impact.isEnemyWeapon = isEnemyWeapon;
+			impact.isNuclearMissile = (tag == "missile_nuclear");
+			impact.effectExplosion = explosion;
+			impact.effectExplosionBig = explosionBig;
+			impact.effectExplosionWater = splash;
+		}
+		DestroyOutOfCamera outside = Add<DestroyOutOfCamera>(go);
+		outside.timeLife = 10;
+		outside.bonusAccount = !isEnemyWeapon && explosion != null;
 		return Asset(go);
+	}
+
+	// A button of the player's weapons, a child of the buttons group: x in screen fractions, the inset in pixels.
+	static void FireButton(GameObject group, string name, float x, GameObject weapon, Ship ship)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = group.transform;
+		go.transform.localPosition = new Vector3(x, 0, 0);
+		GUITexture texture = Add<GUITexture>(go);
+		texture.texture = Image(name);
+		texture.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		texture.pixelInset = new Rect(-24, 4, 48, 48);
+		WeaponButton button = Add<WeaponButton>(go);
+		button.@object = weapon;
+		button.ship = ship;
 	}
 
 	public static void Levels()
@@ -95,8 +117,10 @@ public static class Scenes
 		Add<MineNuclearExplosion>(nuclear);
 		Add<ShockWave>(nuclear);
 		Asset(nuclear);
-		GameObject mine = Weapon("mine", explosion, nuclear, splash), mineNuclear = Weapon("mine_nuclear", explosion, nuclear, splash);
-		GameObject missile = Weapon("missile_nuclear", explosion, nuclear, splash);
+		GameObject mine = Weapon("mine", "mine", true, explosion, nuclear, splash), mineNuclear = Weapon("mine_nuclear", "mine_nuclear", true, explosion, nuclear, splash);
+		GameObject missile = Weapon("missile_nuclear", "missile_nuclear", true, explosion, nuclear, splash);
+		GameObject charge = Weapon("charge", "charge", false, explosion, nuclear, splash), counter = Weapon("counter", "counter", false, null, null, null);
+		GameObject nuclearMine = Weapon("nuclearMine", "mine_nuclear", false, nuclear, nuclear, splash);
 		GameObject scoreUp = new GameObject("scoreUp");
 		Add<Renderer>(scoreUp);
 		Add<ScoreUp>(scoreUp);
@@ -176,7 +200,11 @@ public static class Scenes
 		hud.firebarBottom = Image("firebarBottom");
 		hud.firebarScale = Image("firebarScale");
 		hud.style = new GUIStyle();
-		Make<GIUButtonsGroup>("buttonsGroup").simulator = simulator;
+		GIUButtonsGroup group = Make<GIUButtonsGroup>("buttonsGroup");
+		group.simulator = simulator;
+		FireButton(group.gameObject, "buttonCounter", 0.3f, counter, ship);
+		FireButton(group.gameObject, "buttonCharge", 0.5f, charge, ship);
+		FireButton(group.gameObject, "buttonNuclear", 0.7f, nuclearMine, ship);
 
 		Body("surface", "surface", 40, 0.2f, 3.2f);
 		Body("seabed", "seabed", 40, 0.4f, -5.5f);

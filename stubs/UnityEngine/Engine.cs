@@ -19,7 +19,7 @@ namespace UnityEngine
 		static float time;
 		static List<Invocation> invocations = new List<Invocation>();
 		static HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();
-		static HashSet<GameObject> visible = new HashSet<GameObject>();
+		public static HashSet<GameObject> visible = new HashSet<GameObject>();
 
 		class Invocation
 		{

@@ -171,10 +171,18 @@ namespace UnityEngine
 		public string text;
 	}
 
+	// Its rect is the pixel inset, placed from the object's position in screen fractions (y up).
 	public class GUITexture : Behaviour
 	{
 		public Color color;
 		public Texture texture;
+		public Rect pixelInset;
+
+		public bool HitTest(Vector3 screenPosition)
+		{
+			Vector3 at = transform.position;
+			return new Rect(at.x * Screen.width + pixelInset.x, at.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height).Contains(new Vector2(screenPosition.x, screenPosition.y));
+		}
 	}
 
 	public class Texture : Object
