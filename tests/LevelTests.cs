@@ -111,7 +111,8 @@ public class LevelTests
 	{
 		World.Play();
 		World.Seconds(2);
-		World.Click(30, 300);
+		Assert.True(World.Shows("<skip> (2, 3, 64, 32)"));
+		World.Click(30, 19);
 		Assert.Equal(Simulator.STATE_PAUSED, Simulator.state);
 		World.Click("Yes");
 		Assert.Equal(Simulator.STATE_BACK_TO_MENU, Simulator.state);

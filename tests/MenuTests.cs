@@ -109,13 +109,16 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void TheOpenFeintButtonOpensTheDashboard()
+	public void TheOpenFeintButtonAtTheBottomLeftOpensTheDashboardAndNothingElse()
 	{
 		World.Start(GameManager.LOAD_MENU);
 		World.Seconds(3);
+		Assert.True(World.Shows("<openFeint> (2, 276, 40, 40)"));
 		int opened = OpenFeintController.dashboardOpened;
-		World.Click(20, 6);
+		World.Click(22, 296);
 		Assert.Equal(opened + 1, OpenFeintController.dashboardOpened);
+		World.Seconds(2);
+		Assert.Equal(GameManager.LOAD_MENU, Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -21,7 +21,7 @@ public class ButtonCustomized : MonoBehaviour
 		rect.height = height;
 	}
 	
-	// En pixeles del GUI: fuera de pantalla y en su sitio
+	// En pixeles de pantalla desde abajo a la izquierda, como Input.mousePosition: fuera de pantalla y en su sitio
 	public virtual void SetLocation ( Vector2 outLoc, Vector2 inLoc ) {
 		outLocation = outLoc;
 		inLocation = inLoc;
@@ -48,7 +48,7 @@ public class ButtonCustomized : MonoBehaviour
 	
 	public virtual bool CheckHitTexture () {
 		Vector3 mouse = Input.mousePosition;
-		return Input.GetMouseButtonDown(0) && rect.Contains(new Vector2(mouse.x, Screen.height - mouse.y));
+		return Input.GetMouseButtonDown(0) && rect.Contains(new Vector2(mouse.x, mouse.y));
 	}
 	
 	public virtual void Update () {
@@ -58,6 +58,6 @@ public class ButtonCustomized : MonoBehaviour
 	}
 	
 	public virtual void OnGUI () {
-		GUI.DrawTexture(rect, texture);
+		GUI.DrawTexture(new Rect(rect.x, Screen.height - rect.y - rect.height, rect.width, rect.height), texture);
 	}
 }
