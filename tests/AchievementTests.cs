@@ -29,6 +29,20 @@ public class AchievementTests
 	}
 
 	[Fact]
+	public void CompletingLevelOneHundredUnlocksCommanderWhereverItFallsBetweenTwoChecks()
+	{
+		for (int wait = 0; wait < 90; wait += 10)
+		{
+			Simulator simulator = Fresh(100);
+			World.Click("<close>");
+			World.Frames(wait);
+			simulator.FinishLevel();
+			World.Seconds(4);
+			Assert.Equal(new[] { Achievement.ID_COMMANDER }, OpenFeintController.achievements);
+		}
+	}
+
+	[Fact]
 	public void TheFullEditionsAchievementsAreCheckedEveryThreeSecondsWhilePlaying()
 	{
 		Fresh(1);

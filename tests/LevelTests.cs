@@ -91,13 +91,20 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void EscapePausesTimeStopsAndNoPlaysOn()
+	public void EscapePausesTimeStopsAndNoPlaysOnAlsoBeforeTheTimeStops()
 	{
 		World.Play();
 		Input.keys.Add("escape");
 		World.Frames(1);
 		Input.keys.Clear();
 		Assert.Equal(Simulator.STATE_PAUSED, Simulator.state);
+		World.Click("No");
+		World.Seconds(1);
+		Assert.Equal(Simulator.STATE_PLAYING, Simulator.state);
+		Assert.Equal(1, Time.timeScale);
+		Input.keys.Add("escape");
+		World.Frames(1);
+		Input.keys.Clear();
 		World.Seconds(0.5f);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(World.Shows("Back to menu?"));
@@ -116,8 +123,9 @@ public class LevelTests
 		Assert.Equal(Simulator.STATE_PAUSED, Simulator.state);
 		World.Click("Yes");
 		Assert.Equal(Simulator.STATE_BACK_TO_MENU, Simulator.state);
-		World.Seconds(1);
+		World.Seconds(3);
 		Assert.Equal(GameManager.LOAD_MENU, Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	static void SinkAll()
@@ -143,7 +151,7 @@ public class LevelTests
 		Assert.Equal(new long[] { 40 }, OpenFeintController.highScores);
 		Assert.Equal("level_completed", MusicManager.audioSource.clip.name);
 		Assert.False(MusicManager.audioSource.loop);
-		World.Seconds(4);
+		World.Seconds(6);
 		Assert.Equal("LEVEL 3", simulator.levelInfo.guiText.text);
 		World.Seconds(1);
 		Assert.Equal(3, GameManager.currentLevel);
@@ -172,7 +180,9 @@ public class LevelTests
 		World.Click("Yes");
 		Assert.True(GameManager.allowContinue);
 		Assert.Equal(6, PlayerPrefs.GetInt("savedLevel", 0));
-		World.Seconds(6);
+		World.Seconds(1);
+		Assert.False(World.Shows("Save progress?"));
+		World.Seconds(7);
 		Assert.Equal(6, GameManager.currentLevel);
 	}
 
@@ -213,7 +223,7 @@ public class LevelTests
 		World.Seconds(4.1f);
 		Assert.True(World.Shows("Retry level?"));
 		World.Click("No");
-		World.Seconds(1);
+		World.Seconds(3);
 		Assert.Equal(GameManager.LOAD_MENU, Application.loadedLevelName);
 	}
 }

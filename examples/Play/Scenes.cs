@@ -162,6 +162,8 @@ public static class Scenes
 
 		Simulator simulator = Make<Simulator>("simulator");
 		simulator.fade = Fade();
+		// 80 frames: the next-level state (a fade and 1 s) always holds one of the achievement checks, 3 s apart.
+		simulator.fade.fadeSpeed = 0.0125f;
 		simulator.loading = Text("loading");
 		simulator.levelInfo = Text("levelInfo");
 		simulator.submarine_0 = subs[0];

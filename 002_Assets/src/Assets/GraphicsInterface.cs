@@ -108,7 +108,7 @@ public class GraphicsInterface : MonoBehaviour {
 		}
 	}
 	public virtual void TimeScaleZero() {
-		Time.timeScale = 0;
+		if (Simulator.state == Simulator.STATE_PAUSED) Time.timeScale = 0;
 	}
 	public virtual void SetLifes(string _lifes) {
 		numOfLifes = _lifes;

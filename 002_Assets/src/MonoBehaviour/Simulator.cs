@@ -282,6 +282,7 @@ public float GetSubmarineY() {
 }
 
 public void RequestSaveProgress() {
+	requestFinishLevel = true;
 	Invoke("SaveProgress",2);
 }
 
