@@ -42,7 +42,7 @@ public class MainMenu : MonoBehaviour
 	
 	public float vSbarValue;
 
-	public MainMenu()
+	public virtual void Awake ()
 	{
 		initOptionsY = (0-Screen.height)/10;
 		finalOptionsY = Screen.height/40;
