@@ -135,7 +135,7 @@ public class MainMenu : MonoBehaviour
 		if(Input.GetKeyDown(KeyCode.Escape)) Application.Quit();
 		if(!musicPlaying)
 		{
-			MusicManager.Play(0);
+			MusicManager.Play(SoundsLibrary.MUSIC_MAIN_MENU);
 			musicPlaying = true;
 		}
 		
