@@ -190,8 +190,7 @@ public void GenerateSubmarine() {
 			int nextSubmarine = Random.Range(0,4);
 			if(isMiniBossLevel) nextSubmarine = 4;
 			if(nextSubmarine == 3 && Random.Range(0,10) < 8) {
-				int rand = Random.Range(0,2);
-				nextSubmarine = rand;
+				nextSubmarine = Random.Range(0,2);
 			}
 			switch (nextSubmarine) {
 				case 0:

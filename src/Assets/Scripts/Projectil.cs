@@ -17,20 +17,17 @@ public class Projectil : MonoBehaviour
 	}
 		
 	public virtual void Update () {
-		float localYOffset;
 		Vector3 position;
 		if(currentDirection == GameManager.DIRECTION_UP)
 		{
-			localYOffset = transform.position.y + (currentSpeed * Time.deltaTime);
 			position = transform.position;
-			position.y = localYOffset;
+			position.y = transform.position.y + (currentSpeed * Time.deltaTime);
 			transform.position = position;
 		}
 		else if(currentDirection == GameManager.DIRECTION_DOWN)
 		{
-			localYOffset = transform.position.y - (currentSpeed * Time.deltaTime);
 			position = transform.position;
-			position.y = localYOffset;
+			position.y = transform.position.y - (currentSpeed * Time.deltaTime);
 			transform.position = position;
 		}
 		

@@ -55,9 +55,8 @@ public class PowManager : MonoBehaviour
 	public virtual void OnTriggerEnter ( Collider collision  ){ 
 		if(goingUp && (collision.gameObject).name == "surface")
 		{
-			float localYOffset = collision.transform.position.y + .3f;
 			Vector3 position = transform.position;
-			position.y = localYOffset;
+			position.y = collision.transform.position.y + .3f;
 			transform.position = position;
 			goingUp = false;
 			verticalSlide.enabled = true;
